@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RaceData : MonoBehaviour {
+
+	public Car[] players;	// The player's car first
+}
