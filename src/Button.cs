@@ -6,7 +6,7 @@ public class Button : MonoBehaviour
 	// PRIVATE CONST ATTRIBUTES
 	//
 
-	private const byte RGB_MAX_VALUE = 255;
+	private const float RGB_MAX_VALUE = 1;
 
 	//
 	// PUBLIC ENUMS
@@ -60,11 +60,16 @@ public class Button : MonoBehaviour
 		// .gameObject throws.
 		GameObject buttonText = transform.FindChild("txt").gameObject;
 		GameObject bckgPlane = transform.FindChild("plane1x1").gameObject;
+		m_originalTextColor = buttonText.renderer.material.color;
+		m_originalBackgroundColor = bckgPlane.renderer.material.color;
 	}	
 
 	private void changeColor() {
 		GameObject bckgPlane = transform.FindChild("plane1x1").gameObject;
 		GameObject buttonText = transform.FindChild("txt").gameObject;
+		bool down = m_state == ButtonState.Down;
+		bckgPlane.renderer.material.color = down ? invertColor(m_originalBackgroundColor) : m_originalBackgroundColor;
+		buttonText.renderer.material.color = down ? invertColor(m_originalTextColor) : m_originalTextColor;
 	}
 
 	//
@@ -144,6 +149,6 @@ public class Button : MonoBehaviour
 
 	private Color invertColor(Color colorToInvert) 
 	{
-		return new Color(RGB_MAX_VALUE - colorToInvert.r, RGB_MAX_VALUE - colorToInvert.g, RGB_MAX_VALUE - colorToInvert.b, RGB_MAX_VALUE - colorToInvert.a);
+		return new Color(RGB_MAX_VALUE - colorToInvert.r, RGB_MAX_VALUE - colorToInvert.g, RGB_MAX_VALUE - colorToInvert.b, colorToInvert.a);
 	}
 }
