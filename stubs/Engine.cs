@@ -12,7 +12,7 @@ namespace UnityEngine
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Space, Return, Escape, P }
+	public enum KeyCode { None, Space, Escape, P }
 
 	public struct Touch
 	{
