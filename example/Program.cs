@@ -37,7 +37,7 @@ public static class Program {
 		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), Scenes.Finger("btn_steerLeft", TouchPhase.Stationary));
 		Host.Frames(100, frame);
 		Console.WriteLine("2. Accelerate and left held 2 s: {0:0.0} km/h, heading {1:0.0}, camera {2:0.00} behind", car.spdDisp, car.transform.eulerAngles.y, Vector3.Distance(camera.position, car.transform.position));
-		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), new Touch { position = new Vector2(-500, -500), phase = TouchPhase.Moved });
+		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), Scenes.Off(TouchPhase.Moved));
 		Host.Frame(frame);
 		Console.WriteLine("2. Second finger slides off: steering {0}, motor {1}", car.steeringInput, car.motorInput);
 		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Ended));
@@ -51,11 +51,7 @@ public static class Program {
 		Scenes.Tap("btn_reset");
 		Console.WriteLine("4. Reset: roll {0}, {1} km/h", car.transform.eulerAngles.z, car.spdDisp);
 
-		Vector3 menuButton = GameObject.Find("btn_menu").transform.position;
-		Host.Mouse(menuButton, true);
-		Host.Frame(frame);
-		Host.Mouse(menuButton, false);
-		Host.Frame(frame);
+		Scenes.Click("btn_menu");
 		Console.WriteLine("5. Mouse click on btn_menu: paused {0}", Globals.paused());
 		TextMesh sound = GameObject.Find("btn_4_sound").GetComponentInChildren<TextMesh>();
 		for (int i = 0; i < 2; i++) {

@@ -102,6 +102,19 @@ public static class Scenes {
 		return new Touch { position = new Vector2(p.x, p.y), phase = phase };
 	}
 
+	// A finger on no button.
+	public static Touch Off(TouchPhase phase) {
+		return new Touch { position = new Vector2(-500, -500), phase = phase };
+	}
+
+	public static void Click(string button) {
+		Vector3 p = GameObject.Find(button).transform.position;
+		Host.Mouse(p, true);
+		Host.Frame(0.02f);
+		Host.Mouse(p, false);
+		Host.Frame(0.02f);
+	}
+
 	public static void Tap(string button) {
 		Host.Touches(Finger(button, TouchPhase.Began));
 		Host.Frame(0.02f);

@@ -23,7 +23,7 @@ public class ButtonTests : Scene {
 		Host.Frame(F);
 		Host.Touches(Scenes.Finger("btn_reset", TouchPhase.Stationary));
 		Host.Frames(10, F);
-		Host.Touches(Off(TouchPhase.Moved));
+		Host.Touches(Scenes.Off(TouchPhase.Moved));
 		Host.Frames(2, F);
 		Scenes.Tap("btn_reset");
 		Host.Frame(F);
@@ -34,7 +34,7 @@ public class ButtonTests : Scene {
 	public void MouseHeldFiresStayAndReleasedFiresClick() {
 		Scenes.Race();
 		List<string> log = Watch("btn_menu");
-		Click("btn_menu");
+		Scenes.Click("btn_menu");
 		Assert.Equal("stay click btn_menu", string.Join(" ", log));
 	}
 
@@ -75,7 +75,7 @@ public class ButtonTests : Scene {
 		Assert.Equal(white, text.color);
 		Assert.Equal(black, plane.color);
 		Assert.Equal(black, uiText.color);
-		Host.Touches(Off(TouchPhase.Moved));
+		Host.Touches(Scenes.Off(TouchPhase.Moved));
 		Host.Frame(F);
 		Assert.Equal(black, text.color);
 		Assert.Equal(white, plane.color);

@@ -99,7 +99,7 @@ public class GameTests : Scene {
 		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), Scenes.Finger("btn_steerLeft", TouchPhase.Moved));
 		Host.Frame(F);
 		Assert.Equal(-1, car.steeringInput);
-		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), Off(TouchPhase.Moved));
+		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Stationary), Scenes.Off(TouchPhase.Moved));
 		Host.Frame(F);
 		Assert.Equal(0, car.steeringInput);
 		Host.Touches(Scenes.Finger("btn_accelerate", TouchPhase.Ended));
@@ -146,7 +146,7 @@ public class GameTests : Scene {
 	public void PauseMenuPausesResumesAndTogglesSound() {
 		Racing();
 		TextMesh label = GameObject.Find("btn_4_sound").GetComponentInChildren<TextMesh>();
-		Click("btn_menu");
+		Scenes.Click("btn_menu");
 		Assert.True(Globals.paused());
 		Scenes.Tap("btn_4_sound");
 		Assert.Equal("Sound: Off", label.text);
@@ -168,7 +168,7 @@ public class GameTests : Scene {
 		Assert.Equal(0.3f, Time.timeScale);
 		Host.Frame(F);
 		Assert.True(GameObject.Find("btn_accelerate").collider.enabled);
-		Click("btn_menu");
+		Scenes.Click("btn_menu");
 		Scenes.Tap("btn_2_restart");
 		Assert.Equal("LoadingScreen", Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
@@ -178,7 +178,7 @@ public class GameTests : Scene {
 	[Fact]
 	public void PauseMenuMainMenuLoadsTheFrontScreen() {
 		Racing();
-		Click("btn_menu");
+		Scenes.Click("btn_menu");
 		Scenes.Tap("btn_3_main");
 		Assert.Equal("FrontScreen3D2", Application.loadedLevelName);
 		Assert.False(Globals.paused());

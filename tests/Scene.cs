@@ -30,16 +30,4 @@ public abstract class Scene {
 	protected static Car Player() {
 		return GameObject.Find("Car_player").GetComponent<Car>();
 	}
-
-	protected static void Click(string button) {
-		Vector3 p = GameObject.Find(button).transform.position;
-		Host.Mouse(p, true);
-		Host.Frame(F);
-		Host.Mouse(p, false);
-		Host.Frame(F);
-	}
-
-	protected static Touch Off(TouchPhase phase) {
-		return new Touch { position = new Vector2(-500, -500), phase = phase };
-	}
 }
