@@ -31,15 +31,15 @@ public class ButtonManager : MonoBehaviour
 	void Awake ()
 	{
 		m_buttons = new Dictionary<string, GameObject>();
-		// One slot per touch index, holding the button that finger is on; only touch indices 0 to
-		// 4 fit.
+		// One slot per touch index, holding the button that finger is on; touches past the fifth
+		// are ignored.
 		m_touchedButtons = new GameObject[5];
 	}
 
 	void Update ()
 	{
 		/* This part handles iOS/Android mutltitouch */
-		for (int i = 0; i < Input.touchCount; ++i) {
+		for (int i = 0; i < Input.touchCount && i < m_touchedButtons.Length; ++i) {
 			// Rays come from the last camera in Camera.allCameras, so the GUI camera must be that
 			// one.
 			Ray ray = Camera.allCameras[Camera.allCameras.Length-1].ScreenPointToRay(Input.GetTouch(i).position);
